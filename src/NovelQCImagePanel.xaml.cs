@@ -91,12 +91,20 @@ namespace NovelQCGeneralControl
 
         public bool SaveGrid(string strGridFile)
         {
-            return true;
+            return _ImageView.SaveGrid(strGridFile);
         }
 
+        /// <summary>
+        /// On success the loaded cells are laid out at once to the grid's size, as Split does.
+        /// </summary>
         public bool LoadGrid(string strGridFile)
         {
-            return true;
+            bool ret = _ImageView.LoadGrid(strGridFile);
+            if (ret == true)
+            {
+                _ImageView.MoveView(0, 0, ImageGrid.ActualWidth, ImageGrid.ActualHeight);
+            }
+            return ret;
         }
 
         /// <summary>

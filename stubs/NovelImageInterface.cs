@@ -9,6 +9,8 @@ namespace NovelImageInterface
         void InvalidateDrawingWnd();
         void MoveView(double l, double t, double w, double h);
         bool Split(int nRows, int nCols);
+        bool SaveGrid(string strGridFile);
+        bool LoadGrid(string strGridFile);
     }
 
     public interface INovelDrawingWndContainer

@@ -2,6 +2,7 @@
 // of drawing windows and lays them out. The drawing window draws a thin frame only; it stands in for
 // the maker's image renderer, which is not rebuilt.
 using System.Collections.Generic;
+using System.IO;
 using System.Windows;
 using System.Windows.Media;
 
@@ -10,6 +11,7 @@ namespace NovelImageWindowNS
     public class NovelVirtualImageView : NovelImageInterface.INovelGeneralImageView
     {
         private List<NovelDrawingWnd> _DrawingWnds = new List<NovelDrawingWnd>();
+        private int _Rows = 0;
         private int _Cols = 0;
 
         public NovelImageInterface.INovelGeneralImageViewController ImageViewController { get; set; }
@@ -28,6 +30,7 @@ namespace NovelImageWindowNS
                     DrawingWndContainer.RemoveDrawingWnd(drawingWnd);
                 }
                 _DrawingWnds.Clear();
+                _Rows = nRows;
                 _Cols = nCols;
                 for (int i = 0; i < nRows * nCols; i++)
                 {
@@ -45,16 +48,53 @@ namespace NovelImageWindowNS
         /// </summary>
         public void MoveView(double l, double t, double w, double h)
         {
-            if (_DrawingWnds.Count > 0)
+            double cellWidth = w / _Cols;
+            double cellHeight = h / _Rows;
+            for (int i = 0; i < _DrawingWnds.Count; i++)
             {
-                int rows = _DrawingWnds.Count / _Cols;
-                double cellWidth = w / _Cols;
-                double cellHeight = h / rows;
-                for (int i = 0; i < _DrawingWnds.Count; i++)
+                _DrawingWnds[i].MoveView(l + (i % _Cols) * cellWidth, t + (i / _Cols) * cellHeight, cellWidth, cellHeight);
+            }
+        }
+
+        /// <summary>
+        /// Writes the current rows and columns as plain text, such as "2 3"; false when the file
+        /// cannot be written.
+        /// </summary>
+        public bool SaveGrid(string strGridFile)
+        {
+            bool ret = false;
+            try
+            {
+                File.WriteAllText(strGridFile, _Rows + " " + _Cols);
+                ret = true;
+            }
+            catch (IOException)
+            {
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// Splits by the rows and columns that SaveGrid wrote; false, with the layout unchanged, when
+        /// the file is missing or does not hold a valid split.
+        /// </summary>
+        public bool LoadGrid(string strGridFile)
+        {
+            bool ret = false;
+            try
+            {
+                string[] parts = File.ReadAllText(strGridFile).Split((char[])null, System.StringSplitOptions.RemoveEmptyEntries);
+                int nRows;
+                int nCols;
+                if (parts.Length == 2 && int.TryParse(parts[0], out nRows) && int.TryParse(parts[1], out nCols))
                 {
-                    _DrawingWnds[i].MoveView(l + (i % _Cols) * cellWidth, t + (i / _Cols) * cellHeight, cellWidth, cellHeight);
+                    ret = Split(nRows, nCols);
                 }
             }
+            catch (IOException)
+            {
+            }
+            return ret;
         }
 
         public void InvalidateDrawingWnd()
