@@ -111,7 +111,7 @@ namespace NovelQCGeneralControl
                     // Threshold text begins with an operator sign followed by a number, such as
                     // ">5.0"; the number after '>' goes to float.Parse.
                     string thresholdTxt = dataRoot.GetAttribute("Threshold");
-                    if (thresholdTxt.Length > 0)
+                    if (thresholdTxt != null && thresholdTxt.Length > 0)
                     {
                         if (float.TryParse(dataValue, out value))
                         {

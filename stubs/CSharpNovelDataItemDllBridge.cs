@@ -69,11 +69,16 @@ namespace CSharpNovelDataItemDllBridgeNameSpace
         }
 
         /// <summary>
-        /// Returns "" when the attribute is missing.
+        /// Returns null when the attribute is missing.
         /// </summary>
         public string GetAttribute(string name)
         {
-            return _Element.GetAttribute(name);
+            string ret = null;
+            if (_Element.HasAttribute(name))
+            {
+                ret = _Element.GetAttribute(name);
+            }
+            return ret;
         }
 
         /// <summary>
