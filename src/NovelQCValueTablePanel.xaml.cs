@@ -179,7 +179,7 @@ namespace NovelQCGeneralControl
                         }
                     }
 
-                    List<string> rollData = new List<string>();
+                    List<string> rowData = new List<string>();
                     DataRow row = qcDataTable.NewRow();
 
                     for (int j = 0; j < paramList.Count; j++)
@@ -190,12 +190,12 @@ namespace NovelQCGeneralControl
                         row[j] = value;
                         if (value != null)
                         {
-                            rollData.Add(value);
+                            rowData.Add(value);
                         }
                         else
                         {
                             
-                            rollData.Add("");
+                            rowData.Add("");
                         }
                     }
                     qcDataTable.Rows.Add(row);
